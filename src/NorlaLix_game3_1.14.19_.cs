@@ -248,11 +248,11 @@ public class NorlaLix_game3 : MonoBehaviour
                 Menu_gameover.SetActive(true);
                 text_gameover_tell.text = "指挥官：您辜负了我们的期望，我们被彻底封锁了！";
             }
-            // play_explow lags behind cleancount, so each new hit plays one explosion and adds 25.
-            // With effects muted (slider 1), no hit points are given.
-            if (cleancount > play_explow && slider_fx.value==0)
+            // play_explow lags behind cleancount, so each new hit adds 25 and, with effects on,
+            // plays one explosion.
+            if (cleancount > play_explow)
             { play_explow = cleancount;
-                music_explow.Play();
+                if (slider_fx.value==0) { music_explow.Play(); }
                 score += 25;
             }
             //摧毁5个为一关
