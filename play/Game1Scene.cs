@@ -6,10 +6,7 @@ public static partial class Scenes
 {
     public static void Game1()
     {
-        GameObject camera = Make("Main Camera", 0, 0);
-        camera.transform.position = new Vector3(0, 0, -10);
-        camera.AddComponent<Camera>();
-        NorlaLix_Game1 game = camera.AddComponent<NorlaLix_Game1>();
+        NorlaLix_Game1 game = Eye("Main Camera").AddComponent<NorlaLix_Game1>();
 
         GameObject[] parts = new GameObject[15];
         string[] names = { "bb", "bg", "bp", "br", "by", "mb", "mg", "mp", "mr", "my", "sb", "sg", "sp", "sr", "sy" };

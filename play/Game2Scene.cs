@@ -7,9 +7,7 @@ public static partial class Scenes
     public static void Game2()
     {
         GM gm = Make("GameManager", 0, 0).AddComponent<GM>();
-        GameObject camera = Make("Main_Camera", 0, 0);
-        camera.transform.position = new Vector3(0, 0, -10);
-        gm.Main_camera1 = camera.AddComponent<Camera>();
+        gm.Main_camera1 = Eye("Main_Camera").GetComponent<Camera>();
 
         GameObject menu_start = Make("Menu_start", 0, 0);
         gm.text_start = Label("text_start", 0, 1, menu_start, "Tap to Start");

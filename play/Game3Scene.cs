@@ -7,10 +7,7 @@ public static partial class Scenes
 {
     public static void Game3()
     {
-        GameObject camera = Make("Main Camera", 0, 0);
-        camera.transform.position = new Vector3(0, 0, -10);
-        camera.AddComponent<Camera>();
-        NorlaLix_game3 game = camera.AddComponent<NorlaLix_game3>();
+        NorlaLix_game3 game = Eye("Main Camera").AddComponent<NorlaLix_game3>();
         Make("Ground", 0, -3);
 
         game.Menu_start = Make("Menu_start", 0, 0);

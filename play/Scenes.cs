@@ -49,6 +49,15 @@ public static partial class Scenes
         return Engine.Prefab(obj);
     }
 
+    /// <summary>A game's orthographic camera, 10 units in front of the scene.</summary>
+    static GameObject Eye(string name)
+    {
+        GameObject camera = Make(name, 0, 0);
+        camera.transform.position = new Vector3(0, 0, -10);
+        camera.AddComponent<Camera>();
+        return camera;
+    }
+
     static GameObject Art(string name) => Engine.Prefab(Make(name, 0, 0));
 
     public static void GameStart()

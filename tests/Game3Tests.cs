@@ -31,6 +31,8 @@ public class Game3Tests
     static int[] Blocks() => Engine.Roots().Where(o => o.GetComponent<EnemyPoint>() != null && o.transform.childCount > 0)
         .Select(o => int.Parse(o.transform.GetChild(0).name)).ToArray();
 
+    static Transform Slot(string name) => Session.Find("Lunch_point").transform.Cast<Transform>().Single(slot => slot.name == name);
+
     static int Score => int.Parse(Game.text_score.text.Substring("Score:".Length));
 
     static void Launch(Session game, params int[] codes)
@@ -74,11 +76,11 @@ public class Game3Tests
         for (int code = 1; code <= 5; code++) game.Do("click " + buttons[code]);
         Assert.Equal(new[] { 1, 2, 3, 4, 5, 0 }, Game.mylunchcode.Take(6));
         Assert.Equal(-50, Score);
-        Assert.Equal(new[] { "5" }, Session.Children("Lunch_point").Skip(5).Take(1).SelectMany(slot => Session.Find("Lunch_point").transform.GetChild(5).Cast<Transform>().Select(t => t.name)));
+        Assert.Equal(new[] { "5" }, Slot("5").Cast<Transform>().Select(shown => shown.name));
         Assert.True(Session.Get<AudioSource>("music_load").isPlaying);
         game.Do("click button_cancel", "wait 0.1");
         Assert.Equal(new[] { 1, 2, 3, 4, 0 }, Game.mylunchcode.Take(5));
-        Assert.Equal(0, Session.Find("Lunch_point").transform.GetChild(5).childCount);
+        Assert.Equal(0, Slot("5").childCount);
     }
 
     [Fact]
