@@ -11,18 +11,18 @@ public class Session
 {
     readonly StringWriter output = new StringWriter();
     readonly Host host;
-    public readonly string folder = Directory.CreateTempSubdirectory("game").FullName;
+    readonly string folder = Directory.CreateTempSubdirectory("game").FullName;
     public bool running = true;
 
     public Session(Save saved = null)
     {
-        Application.persistentDataPath = folder;
+        Application.persistentDataPath = Path.Combine(folder, "data");
         if (saved != null) File.WriteAllText(SavePath, JsonUtility.ToJson(saved));
         host = new Host(output);
         host.Start();
     }
 
-    public string SavePath => folder + "\\mysave.txt";
+    public string SavePath => Application.persistentDataPath + "\\mysave.txt";
     public Save Saved => JsonUtility.FromJson<Save>(File.ReadAllText(SavePath));
 
     /// <summary>Runs the commands and returns what they printed.</summary>

@@ -90,7 +90,7 @@ namespace UnityEngine
     {
         /// <summary>Settable here; by default the user's local application data folder.</summary>
         public static string persistentDataPath { get; set; } =
-            System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
+            System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData, System.Environment.SpecialFolderOption.Create);
 
         /// <summary>Ends the host.</summary>
         public static void Quit()
