@@ -244,24 +244,24 @@ namespace UnityEngine
             }
             foreach (var pair in touching)
             {
-                if (!now.Contains(pair)) Tell(pair, "OnTriggerExit2D");
+                if (!now.Contains(pair)) Tell(pair.Item1, pair.Item2, "OnTriggerExit2D");
             }
             foreach (var pair in now)
             {
-                if (!touching.Contains(pair)) Tell(pair, "OnTriggerEnter2D");
+                if (!touching.Contains(pair)) Tell(pair.Item1, pair.Item2, "OnTriggerEnter2D");
             }
             touching = now;
         }
 
-        static void Tell((Collider2D a, Collider2D b) pair, string method)
+        /// <summary>Each live MonoBehaviour on each of the two objects gets the call with the other's collider.</summary>
+        static void Tell(Collider2D a, Collider2D b, string method)
         {
-            foreach (Component component in pair.a.gameObject.components.ToArray())
+            foreach ((Collider2D self, Collider2D other) in new[] { (a, b), (b, a) })
             {
-                if (component is MonoBehaviour behaviour && Live(behaviour)) Call(behaviour, method, pair.b);
-            }
-            foreach (Component component in pair.b.gameObject.components.ToArray())
-            {
-                if (component is MonoBehaviour behaviour && Live(behaviour)) Call(behaviour, method, pair.a);
+                foreach (Component component in self.gameObject.components.ToArray())
+                {
+                    if (component is MonoBehaviour behaviour && Live(behaviour)) Call(behaviour, method, other);
+                }
             }
         }
 
