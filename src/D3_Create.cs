@@ -162,10 +162,11 @@ void Start()
 		if(mouse)
 		{
 			// A local[0] of 0 snaps the piece home at once and clears fill, which lets the next
-			// frame spawn blocks again. The mouse flag stays set, so this repeats every frame.
+			// dealt piece spawn its blocks. The mouse flag is cleared, so this runs once a release.
 			if(local[0] == 0){
 				fill =new int[3];
 				this.transform.position = initial;
+				mouse = false;
 			}else{
 				if(local[0] > 0)
 				{

@@ -65,6 +65,7 @@ public class NorlaLix_Game1 : MonoBehaviour {
     public Slider slider_music;
     public Slider slider_fx;
     int mybestscore;
+    int savedbestscore;
     // Use this for initialization
 
     void Start () {
@@ -83,6 +84,7 @@ public class NorlaLix_Game1 : MonoBehaviour {
         // best score.
         Save f = JsonUtility.FromJson<Save>(File.ReadAllText(Application.persistentDataPath + "\\mysave.txt"));
         mybestscore = f.bestscore_game1;
+        savedbestscore = f.bestscore_game1;
 
         if (f.if_music == 0)
          {
@@ -145,9 +147,8 @@ public class NorlaLix_Game1 : MonoBehaviour {
             gameoverpanel.SetActive(true);
             text_finalscore.text = "得分：" + (difficulty + comb_score - 1);
             text_finalbestscore.text = "记录：" + mybestscore;
-            // Show_panel raises mybestscore to the current score each frame, so an equal value
-            // here means this run reached the record.
-            if (mybestscore == difficulty + comb_score - 1)
+            // Only a score above the best read at start is a new record; a tie is not.
+            if (difficulty + comb_score - 1 > savedbestscore)
             {
                 text_final.text = "新的记录";
             }

@@ -215,12 +215,10 @@ public class U9_Create : MonoBehaviour {
         {
             // The cell is looked up again by name, so there must be exactly one object named with
             // this number. GameObject.Find returns the first match, which may not be this object.
+            fill[0] = 0;
             int num = GameObject.Find(thisname.ToString()).transform.childCount;
             for (int i = 0; i < num; i++)
             {
-                // The flag is reset inside the loop, so a cell with no children never clears
-                // fill[0]. For the medium and small slots it is reset before the loop.
-                fill[0] = 0;
                 if ((GameObject.Find(thisname.ToString()).transform.GetChild(i).gameObject).name == "bb")
                 {
                     Destroy(GameObject.Find(thisname.ToString()).transform.GetChild(i).gameObject);

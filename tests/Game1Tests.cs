@@ -87,6 +87,10 @@ public class Game1Tests
         Board.p10 = new int[12];
         Drag(game, "10", "5");
         Assert.Equal(new int[12], Board.p5);
+        Board.p10 = Parts(2, 0, 0);
+        Board.p10[0] = 0;
+        game.Do("wait 0.1");
+        Assert.Empty(Session.Children("10"));
     }
 
     [Fact]
