@@ -483,6 +483,8 @@ public class GM : MonoBehaviour
 
      void BackMain()
     {
+        mysave.bestscore_game2=bestscore;
+        File.WriteAllText(Application.persistentDataPath+"\\"+"mysave.txt",JsonUtility.ToJson(mysave));
          if(slider_fx.value==0)
         {
             Music_button.SetActive(true);

@@ -119,7 +119,12 @@ public class Game2Tests
         Assert.True(score > 0);
         Assert.Contains("scene Game_2", game.Do("click button_again"));
         Assert.Equal(score, game.Saved.bestscore_game2);
+        game = Started();
+        Play(game, 5.75f);
+        string best = Session.Get<Text>("mybest").text;
         Assert.Contains("scene Game_start", game.Do("click button_backmain"));
+        Assert.Equal(best, "Best:" + game.Saved.bestscore_game2);
+        Assert.NotEqual("Best:0", best);
     }
 
     [Fact]
