@@ -179,7 +179,7 @@ public class NorlaLix_game3 : MonoBehaviour
 
         if (score>=mybest) { mybest = score; }
         text_score.text = "Score:" + score;
-        if (score<0) { text_score.color = Color.red; } else { text_score.color = Color.HSVToRGB(50, 50,50); }
+        if (score<0) { text_score.color = Color.red; } else { text_score.color = Color.HSVToRGB(50/360f, 0.5f, 0.5f); }
         text_bestscore.text = "Best:" + mybest;
         text_finalscore.text = "最终得分：" + score;
 
@@ -249,11 +249,11 @@ public class NorlaLix_game3 : MonoBehaviour
                 text_gameover_tell.text = "指挥官：您辜负了我们的期望，我们被彻底封锁了！";
             }
             // play_explow lags behind cleancount, so each new hit adds 25 and, with effects on,
-            // plays one explosion.
-            if (cleancount > play_explow)
-            { play_explow = cleancount;
+            // plays an explosion; the game-over signal 100 is no hit.
+            if (cleancount > play_explow && cleancount != 100)
+            { score += 25 * (cleancount - play_explow);
+                play_explow = cleancount;
                 if (slider_fx.value==0) { music_explow.Play(); }
-                score += 25;
             }
             //摧毁5个为一关
             if (difficulty < 8 && cleancount == 5)

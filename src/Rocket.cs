@@ -29,7 +29,7 @@ public class Rocket : MonoBehaviour
         if (name == "gameover_check(Clone)" && GameObject.Find("Main Camera").gameObject.GetComponent<NorlaLix_game3>().Menu_next.activeSelf == true) 
         { Destroy(gameObject); }
         
-        if (transform.position.y >50 ) { Destroy(gameObject); }
+        if (transform.position.y >=50 ) { Destroy(gameObject); }
 
     }
 
