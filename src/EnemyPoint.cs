@@ -46,34 +46,34 @@ public class EnemyPoint : MonoBehaviour
     {
                 if(thiscode==1)
                 {
-                   var see=Instantiate(RB,transform.position,Quaternion.identity);
-                   see.transform.SetParent(transform);
+                   var block=Instantiate(RB,transform.position,Quaternion.identity);
+                   block.transform.SetParent(transform);
                    // The block is named with its code so Block can parse it and match it by name.
-                   see.name=thiscode.ToString();
+                   block.name=thiscode.ToString();
                 }
                 if(thiscode==2)
                 {
-                   var see=Instantiate(YB,transform.position,Quaternion.identity);
-                   see.transform.SetParent(transform);
-                   see.name=thiscode.ToString();
+                   var block=Instantiate(YB,transform.position,Quaternion.identity);
+                   block.transform.SetParent(transform);
+                   block.name=thiscode.ToString();
                 }
                 if(thiscode==3)
                 {
-                   var see=Instantiate(GB,transform.position,Quaternion.identity);
-                   see.transform.SetParent(transform);
-                   see.name=thiscode.ToString();
+                   var block=Instantiate(GB,transform.position,Quaternion.identity);
+                   block.transform.SetParent(transform);
+                   block.name=thiscode.ToString();
                 }
                  if(thiscode==4)
                 {
-                   var see=Instantiate(BB,transform.position,Quaternion.identity);
-                   see.transform.SetParent(transform);
-                   see.name=thiscode.ToString();
+                   var block=Instantiate(BB,transform.position,Quaternion.identity);
+                   block.transform.SetParent(transform);
+                   block.name=thiscode.ToString();
                 }
                  if(thiscode==5)
                 {
-                   var see=Instantiate(PB,transform.position,Quaternion.identity);
-                   see.transform.SetParent(transform);
-                   see.name=thiscode.ToString();
+                   var block=Instantiate(PB,transform.position,Quaternion.identity);
+                   block.transform.SetParent(transform);
+                   block.name=thiscode.ToString();
                 }
     }
 }

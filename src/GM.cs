@@ -272,133 +272,133 @@ public class GM : MonoBehaviour
     /// </summary>
     public void CreateBlocks()
     {
-                    int a=UnityEngine.Random.Range(1,4);
-                    if(a==1)
+                    int block=UnityEngine.Random.Range(1,4);
+                    if(block==1)
                     {
                         Instantiate(B1,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
                     }
-                    else if(a==2)
+                    else if(block==2)
                     {
                         Instantiate(B2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
                     }
-                    else if(a==3)
+                    else if(block==3)
                     {
                         Instantiate(B3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
                     }
     }
 
     /// <summary>
-    /// Picks a row a from 1 to 5 and a column b from 2 to 4. Column 1 prefabs are never spawned
+    /// Picks a row from 1 to 5 and a column from 2 to 4. Column 1 prefabs are never spawned
     /// here.
     /// </summary>
     public void CreateTools()
     {
-                    int a=UnityEngine.Random.Range(1,6);
-                    int b=UnityEngine.Random.Range(2,5);
-                    if(a==1)
+                    int row=UnityEngine.Random.Range(1,6);
+                    int column=UnityEngine.Random.Range(2,5);
+                    if(row==1)
                     {
-                        if(b==2)
+                        if(column==2)
                         {
-                            var see=Instantiate(_1_2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            var item=Instantiate(_1_2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
                             // The clone is renamed to its prefab field name because Player matches
                             // on names like "_1_2". The default "(Clone)" suffix would not match.
-                            see.name="_1_2";
+                            item.name="_1_2";
                         }
-                        else if(b==3)
+                        else if(column==3)
                         {
-                            var see=Instantiate(_1_3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_1_3";
+                            var item=Instantiate(_1_3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_1_3";
                         }
-                        else if(b==4)
+                        else if(column==4)
                         {
-                            var see=Instantiate(_1_4,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_1_4";
-                        }
-                    }
-
-                    if(a==2)
-                    {
-                        if(b==2)
-                        {
-                            var see=Instantiate(_2_2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_2_2";
-                        }
-                        else if(b==3)
-                        {
-                            var see=Instantiate(_2_3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_2_3";
-                        }
-                        else if(b==4)
-                        {
-                            var see=Instantiate(_2_4,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_2_4";
+                            var item=Instantiate(_1_4,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_1_4";
                         }
                     }
 
-                    if(a==3)
+                    if(row==2)
                     {
-                        if(b==2)
+                        if(column==2)
                         {
-                            var see=Instantiate(_3_2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_3_2";
+                            var item=Instantiate(_2_2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_2_2";
                         }
-                        else if(b==3)
+                        else if(column==3)
                         {
-                            var see=Instantiate(_3_3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_3_3";
+                            var item=Instantiate(_2_3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_2_3";
                         }
-                        else if(b==4)
+                        else if(column==4)
                         {
-                            var see=Instantiate(_3_4,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_3_4";
+                            var item=Instantiate(_2_4,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_2_4";
                         }
                     }
 
-                    if(a==4)
+                    if(row==3)
                     {
-                        if(b==2)
+                        if(column==2)
                         {
-                            var see=Instantiate(_4_2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_4_2";
+                            var item=Instantiate(_3_2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_3_2";
                         }
-                        else if(b==3)
+                        else if(column==3)
                         {
-                            var see=Instantiate(_4_3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_4_3";
+                            var item=Instantiate(_3_3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_3_3";
                         }
-                        else if(b==4)
+                        else if(column==4)
                         {
-                            var see=Instantiate(_4_4,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_4_4";
+                            var item=Instantiate(_3_4,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_3_4";
                         }
                     }
 
-                    if(a==5)
+                    if(row==4)
                     {
-                        if(b==2)
+                        if(column==2)
                         {
-                            var see=Instantiate(_5_2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_5_2";
+                            var item=Instantiate(_4_2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_4_2";
                         }
-                        else if(b==3)
+                        else if(column==3)
                         {
-                            var see=Instantiate(_5_3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_5_3";
+                            var item=Instantiate(_4_3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_4_3";
                         }
-                        else if(b==4)
+                        else if(column==4)
                         {
-                            var see=Instantiate(_5_4,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
-                            see.name="_5_4";
+                            var item=Instantiate(_4_4,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_4_4";
+                        }
+                    }
+
+                    if(row==5)
+                    {
+                        if(column==2)
+                        {
+                            var item=Instantiate(_5_2,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_5_2";
+                        }
+                        else if(column==3)
+                        {
+                            var item=Instantiate(_5_3,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_5_3";
+                        }
+                        else if(column==4)
+                        {
+                            var item=Instantiate(_5_4,GameObject.Find("Sstart").gameObject.transform.position,Quaternion.identity);
+                            item.name="_5_4";
                         }
                     }
     }
 
     //判定失败
-    void Ifgameover(int[] i)
+    void Ifgameover(int[] state)
     {
-        if(i[3]==1&&i[2]>0)
+        if(state[3]==1&&state[2]>0)
         {
-            if(i[0]!=i[2])
+            if(state[0]!=state[2])
             {
                 ifgameover=true;
                 menu_score.SetActive(false);
@@ -413,16 +413,16 @@ public class GM : MonoBehaviour
                     ifplayend=true;
                  }
             }
-            else if(i[0]==i[2])
+            else if(state[0]==state[2])
             {
                 score++;
             }
         }
     }
     
-    void Ifactiveitem(int[] i)
+    void Ifactiveitem(int[] state)
     {
-        if(i[3]>1&&i[0]==i[2])
+        if(state[3]>1&&state[0]==state[2])
         {
             
         }

@@ -43,9 +43,9 @@ public class LunchPoint : MonoBehaviour
         {
             if (lunchcode[mypositon] == 1)
             {
-                GameObject bb=GameObject.Instantiate(RR, this.transform.position, Quaternion.identity);
-                bb.transform.SetParent(this.transform);
-                bb.name = lunchcode[mypositon].ToString();
+                GameObject rocket=GameObject.Instantiate(RR, this.transform.position, Quaternion.identity);
+                rocket.transform.SetParent(this.transform);
+                rocket.name = lunchcode[mypositon].ToString();
                 if (GameObject.Find("Main Camera").gameObject.GetComponent<NorlaLix_game3>().slider_fx.value==0)
                 {
                     music_load.Play();
@@ -53,9 +53,9 @@ public class LunchPoint : MonoBehaviour
             }
             if (lunchcode[mypositon] == 2)
             {
-                GameObject bb=GameObject.Instantiate(RY, this.transform.position, Quaternion.identity);
-                bb.transform.SetParent(this.transform);
-                bb.name = lunchcode[mypositon].ToString();
+                GameObject rocket=GameObject.Instantiate(RY, this.transform.position, Quaternion.identity);
+                rocket.transform.SetParent(this.transform);
+                rocket.name = lunchcode[mypositon].ToString();
                 if (GameObject.Find("Main Camera").gameObject.GetComponent<NorlaLix_game3>().slider_fx.value == 0)
                 {
                     music_load.Play();
@@ -63,9 +63,9 @@ public class LunchPoint : MonoBehaviour
             }
             if (lunchcode[mypositon] == 3)
             {
-                GameObject bb=GameObject.Instantiate(RG, this.transform.position, Quaternion.identity);
-                bb.transform.SetParent(this.transform);
-                bb.name = lunchcode[mypositon].ToString();
+                GameObject rocket=GameObject.Instantiate(RG, this.transform.position, Quaternion.identity);
+                rocket.transform.SetParent(this.transform);
+                rocket.name = lunchcode[mypositon].ToString();
                 if (GameObject.Find("Main Camera").gameObject.GetComponent<NorlaLix_game3>().slider_fx.value == 0)
                 {
                     music_load.Play();
@@ -73,9 +73,9 @@ public class LunchPoint : MonoBehaviour
             }
             if (lunchcode[mypositon] == 4)
             {
-                GameObject bb=GameObject.Instantiate(RB, this.transform.position, Quaternion.identity);
-                bb.transform.SetParent(this.transform);
-                bb.name = lunchcode[mypositon].ToString();
+                GameObject rocket=GameObject.Instantiate(RB, this.transform.position, Quaternion.identity);
+                rocket.transform.SetParent(this.transform);
+                rocket.name = lunchcode[mypositon].ToString();
                 if (GameObject.Find("Main Camera").gameObject.GetComponent<NorlaLix_game3>().slider_fx.value == 0)
                 {
                     music_load.Play();
@@ -83,9 +83,9 @@ public class LunchPoint : MonoBehaviour
             }
             if (lunchcode[mypositon] == 5)
             {
-                GameObject bb=GameObject.Instantiate(RP, this.transform.position, Quaternion.identity);
-                bb.transform.SetParent(this.transform);
-                bb.name = lunchcode[mypositon].ToString();
+                GameObject rocket=GameObject.Instantiate(RP, this.transform.position, Quaternion.identity);
+                rocket.transform.SetParent(this.transform);
+                rocket.name = lunchcode[mypositon].ToString();
                 if (GameObject.Find("Main Camera").gameObject.GetComponent<NorlaLix_game3>().slider_fx.value == 0)
                 {
                     music_load.Play();

@@ -82,11 +82,11 @@ public class NorlaLix_Game1 : MonoBehaviour {
 
         // The same path is rewritten by Button_back and Button_again, and both keep the larger
         // best score.
-        Save f = JsonUtility.FromJson<Save>(File.ReadAllText(Application.persistentDataPath + "\\mysave.txt"));
-        mybestscore = f.bestscore_game1;
-        savedbestscore = f.bestscore_game1;
+        Save save = JsonUtility.FromJson<Save>(File.ReadAllText(Application.persistentDataPath + "\\mysave.txt"));
+        mybestscore = save.bestscore_game1;
+        savedbestscore = save.bestscore_game1;
 
-        if (f.if_music == 0)
+        if (save.if_music == 0)
          {
             slider_music.value = 0;
         }
@@ -94,7 +94,7 @@ public class NorlaLix_Game1 : MonoBehaviour {
          {
            slider_music.value = 1;
          }
-        if (f.if_fx == 0)
+        if (save.if_fx == 0)
         {
            slider_fx.value = 0;
        }
@@ -1590,9 +1590,9 @@ public class NorlaLix_Game1 : MonoBehaviour {
     string numListToString(int[] list)
     {
         string result = string.Empty;
-        foreach (int character in list)
+        foreach (int num in list)
         {
-            result = result + character + " ";
+            result = result + num + " ";
         }
         return result;
     }

@@ -26,8 +26,8 @@ public class U9_Create : MonoBehaviour {
     int[] fill;
     int thisname;
     bool is_trigger;
-    int a;
-    int b;
+    int piece;
+    int cell;
     string othername;
     GameObject new_block1;
     GameObject new_block2;
@@ -49,13 +49,13 @@ public class U9_Create : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // A release over this cell while a piece overlaps it hands the piece index (a) and the
-        // cell number (b) to the game script. Both keep their last values, so a release with
+        // A release over this cell while a piece overlaps it hands the piece index and the
+        // cell number to the game script. Both keep their last values, so a release with
         // nothing overlapping but is_trigger still true resends the previous pair.
         if (is_trigger && Input.GetMouseButtonUp(0))
         {
-            GameObject.Find("Main Camera").GetComponent<NorlaLix_Game1>().do_plus[0] = a;
-            GameObject.Find("Main Camera").GetComponent<NorlaLix_Game1>().do_plus[1] = b;
+            GameObject.Find("Main Camera").GetComponent<NorlaLix_Game1>().do_plus[0] = piece;
+            GameObject.Find("Main Camera").GetComponent<NorlaLix_Game1>().do_plus[1] = cell;
         }
         if (thisname == 1)
         {
@@ -384,8 +384,8 @@ public class U9_Create : MonoBehaviour {
     }
 
     /// <summary>
-    /// The overlapping collider's name sets a: "10", "11" and "12" map to 1, 2 and 3. Any other
-    /// name leaves a at its previous value, while b is still set to this cell's number.
+    /// The overlapping collider's name sets piece: "10", "11" and "12" map to 1, 2 and 3. Any other
+    /// name leaves piece at its previous value, while cell is still set to this cell's number.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D other)
     {
@@ -394,19 +394,19 @@ public class U9_Create : MonoBehaviour {
             othername = other.GetComponent<Collider2D>().gameObject.name;
             if (othername == "10")
             {
-                a = 1;
+                piece = 1;
             }
             if (othername == "11")
             {
-                a = 2;
+                piece = 2;
             }
             if (othername == "12")
             {
-                a = 3;
+                piece = 3;
             }
           
-            // b is always the same as thisname, so the cell number reaches do_plus[1].
-            b = 1;
+            // cell is always the same as thisname, so the cell number reaches do_plus[1].
+            cell = 1;
         }
         if (thisname == 2)
         {
@@ -414,107 +414,107 @@ public class U9_Create : MonoBehaviour {
             string othername = other.GetComponent<Collider2D>().gameObject.name;
             if (othername == "10")
             {
-                a = 1;
+                piece = 1;
             }
             if (othername == "11")
             {
-                a = 2;
+                piece = 2;
             }
             if (othername == "12")
             {
-                a = 3;
+                piece = 3;
             }
           
-            b = 2;
+            cell = 2;
         }
         if (thisname == 3)
         {
             string othername = other.GetComponent<Collider2D>().gameObject.name;
             if (othername == "10")
             {
-                a = 1;
+                piece = 1;
             }
             if (othername == "11")
             {
-                a = 2;
+                piece = 2;
             }
             if (othername == "12")
             {
-                a = 3;
+                piece = 3;
             }
           
-            b = 3;
+            cell = 3;
         }
         if (thisname == 4)
         {
             string othername = other.GetComponent<Collider2D>().gameObject.name;
             if (othername == "10")
             {
-                a = 1;
+                piece = 1;
             }
             if (othername == "11")
             {
-                a = 2;
+                piece = 2;
             }
             if (othername == "12")
             {
-                a = 3;
+                piece = 3;
             }
           
-            b = 4;
+            cell = 4;
         }
         if (thisname == 5)
         {
             string othername = other.GetComponent<Collider2D>().gameObject.name;
             if (othername == "10")
             {
-                a = 1;
+                piece = 1;
             }
             if (othername == "11")
             {
-                a = 2;
+                piece = 2;
             }
             if (othername == "12")
             {
-                a = 3;
+                piece = 3;
             }
-            b = 5;
+            cell = 5;
         }
         if (thisname == 6)
         {
             string othername = other.GetComponent<Collider2D>().gameObject.name;
             if (othername == "10")
             {
-                a = 1;
+                piece = 1;
             }
             if (othername == "11")
             {
-                a = 2;
+                piece = 2;
             }
             if (othername == "12")
             {
-                a = 3;
+                piece = 3;
             }
           
-            b = 6;
+            cell = 6;
         }
         if (thisname == 7)
         {
             string othername = other.GetComponent<Collider2D>().gameObject.name;
             if (othername == "10")
             {
-                a = 1;
+                piece = 1;
             }
             if (othername == "11")
             {
-                a = 2;
+                piece = 2;
             }
             if (othername == "12")
             {
-                a = 3;
+                piece = 3;
             }
          
-            b = 7;
+            cell = 7;
         }
 
         if (thisname == 8)
@@ -522,18 +522,18 @@ public class U9_Create : MonoBehaviour {
             string othername = other.GetComponent<Collider2D>().gameObject.name;
             if (othername == "10")
             {
-                a = 1;
+                piece = 1;
             }
             if (othername == "11")
             {
-                a = 2;
+                piece = 2;
             }
             if (othername == "12")
             {
-                a = 3;
+                piece = 3;
             }
           
-            b = 8;
+            cell = 8;
         }
 
         if (thisname == 9)
@@ -541,18 +541,18 @@ public class U9_Create : MonoBehaviour {
             string othername = other.GetComponent<Collider2D>().gameObject.name;
             if (othername == "10")
             {
-                a = 1;
+                piece = 1;
             }
             if (othername == "11")
             {
-                a = 2;
+                piece = 2;
             }
             if (othername == "12")
             {
-                a = 3;
+                piece = 3;
             }
       
-            b = 9;
+            cell = 9;
         }
         
     }
