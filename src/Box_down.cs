@@ -39,7 +39,7 @@ public class Box_down : MonoBehaviour {
             {
                 // Every box that reaches the bottom adds 1 to difficulty, which speeds up all
                 // boxes still falling through the formula above.
-                GameObject.Find("GameManager").gameObject.GetComponent<GM>().difficulty=(GameObject.Find("GameManager").gameObject.GetComponent<GM>().difficulty)+1;
+                GameObject.Find("GameManager").gameObject.GetComponent<GM>().difficulty+=1;
 
                 Destroy(gameObject);
 

@@ -233,8 +233,7 @@ public class GM : MonoBehaviour
              }
 
              //判定失败
-             int[] m=GameObject.Find("Player").gameObject.GetComponent<Player>().Playerstate;
-             Ifgameover(m);
+             Ifgameover(GameObject.Find("Player").gameObject.GetComponent<Player>().Playerstate);
 
              //在开场后几次刷新分数分数
              if(Main_camera1.orthographicSize>=4&&!ifgameover)

@@ -39,8 +39,6 @@ public class Item_down : MonoBehaviour
             }
             if(transform.position.y<=end.y)
             {
-                   var temp=GameObject.Find("GameManager").gameObject.GetComponent<GM>();
-                    temp.difficulty=temp.difficulty;
                 DestroyObject(gameObject);
             }
             // iftellGM keeps this item from raising GM's item trigger more than once.

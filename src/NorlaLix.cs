@@ -156,8 +156,8 @@ public class NorlaLix : MonoBehaviour
             File.WriteAllText(Application.persistentDataPath + "\\mysave.txt", json1);             
         }
         save1 = JsonUtility.FromJson<Save>(File.ReadAllText(Application.persistentDataPath + "\\mysave.txt"));
-        Slider_fx.value = (float)save1.if_fx;
-        Slider_music.value = (float)save1.if_music;
+        Slider_fx.value = save1.if_fx;
+        Slider_music.value = save1.if_music;
         bestscore_game1 = save1.bestscore_game1;
         bestscore_game2 = save1.bestscore_game2;
         bestscore_game3 = save1.bestscore_game3;

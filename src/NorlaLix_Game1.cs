@@ -632,23 +632,23 @@ public class NorlaLix_Game1 : MonoBehaviour {
         // named after its slot are destroyed.
         if (p10[0] == 0)
         {
-            int childs = GameObject.Find("10").transform.transform.childCount;
+            int childs = GameObject.Find("10").transform.childCount;
             for (int i = 0; i < childs; i++)
-                Destroy(GameObject.Find("10").transform.transform.GetChild(i).gameObject);
+                Destroy(GameObject.Find("10").transform.GetChild(i).gameObject);
         }
         if (p11[0] == 0)
         {
-            int childs = GameObject.Find("11").transform.transform.childCount;
+            int childs = GameObject.Find("11").transform.childCount;
 
             for (int i = 0; i < childs; i++)
-                Destroy(GameObject.Find("11").transform.transform.GetChild(i).gameObject);
+                Destroy(GameObject.Find("11").transform.GetChild(i).gameObject);
         }
         if (p12[0] == 0)
         {
-            int childs = GameObject.Find("12").transform.transform.childCount;
+            int childs = GameObject.Find("12").transform.childCount;
 
             for (int i = 0; i < childs; i++)
-                Destroy(GameObject.Find("12").transform.transform.GetChild(i).gameObject);
+                Destroy(GameObject.Find("12").transform.GetChild(i).gameObject);
         }
 
         // A cell holding all three sizes in one colour is emptied and scores +3. Lines are checked

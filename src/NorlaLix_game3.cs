@@ -506,8 +506,7 @@ public class NorlaLix_game3 : MonoBehaviour
         if_camera_move_up = true;
         for (int i = 0; i < 15; i++)
         {
-            Vector3 lunchPos;
-            lunchPos = new Vector3(lunchpositon.x, lunchpositon.y - 0.5f * i, lunchpositon.z + 0.5f);
+            Vector3 lunchPos = new Vector3(lunchpositon.x, lunchpositon.y - 0.5f * i, lunchpositon.z + 0.5f);
             if (mylunchcode[i] == 1)
             {
                 GameObject.Instantiate(redrocket, lunchPos, Quaternion.identity);

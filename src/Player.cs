@@ -209,7 +209,7 @@ public class Player : MonoBehaviour
             othername="null";
              if(GameObject.Find("GameManager").gameObject.GetComponent<GM>().slider_fx.value==0)
             {
-                var see=Instantiate(Music_pass);
+                Instantiate(Music_pass);
             }
         }
 
