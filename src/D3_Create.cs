@@ -69,28 +69,28 @@ void Start()
             // nothing but still marks the layer filled.
             if(local[1] == 1){
                 if(local[2] == 1){
-                    new_block1 = Instantiate(bb, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block1 = Instantiate(bb, this.transform.position, Quaternion.identity);
                     // Parenting makes the block follow the piece while it is dragged.
                     new_block1.transform.parent = this.transform;
                     new_block1.name = "bb";
                 }
                 if(local[2] == 2){
-                    new_block1 = Instantiate(bg, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block1 = Instantiate(bg, this.transform.position, Quaternion.identity);
                     new_block1.transform.parent = this.transform;
                     new_block1.name = "bg";
                 }
                 if(local[2] == 3){
-                    new_block1 = Instantiate(bp, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block1 = Instantiate(bp, this.transform.position, Quaternion.identity);
                     new_block1.transform.parent = this.transform;
                     new_block1.name = "bp";
                 }
                 if(local[2] == 4){
-                    new_block1 = Instantiate(br, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block1 = Instantiate(br, this.transform.position, Quaternion.identity);
                     new_block1.transform.parent = this.transform;
                     new_block1.name = "br";
                 }
                 if(local[2] == 5){
-                    new_block1 = Instantiate(by, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block1 = Instantiate(by, this.transform.position, Quaternion.identity);
                     new_block1.transform.parent = this.transform;
                     new_block1.name = "by";
                 }
@@ -98,27 +98,27 @@ void Start()
             }
             if(local[3] == 1){
                 if(local[4] == 1){
-                    new_block2 = Instantiate(mb, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block2 = Instantiate(mb, this.transform.position, Quaternion.identity);
                     new_block2.transform.parent = this.transform;
                     new_block2.name = "mb";
                 }
                 if(local[4] == 2){
-                    new_block2 = Instantiate(mg, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block2 = Instantiate(mg, this.transform.position, Quaternion.identity);
                     new_block2.transform.parent = this.transform;
                     new_block2.name = "mg";
                 }
                 if(local[4] == 3){
-                    new_block2 = Instantiate(mp, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block2 = Instantiate(mp, this.transform.position, Quaternion.identity);
                     new_block2.transform.parent = this.transform;
                     new_block2.name = "mp";
                 }
                 if(local[4] == 4){
-                    new_block2 = Instantiate(mr, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block2 = Instantiate(mr, this.transform.position, Quaternion.identity);
                     new_block2.transform.parent = this.transform;
                     new_block2.name = "mr";
                 }
                 if(local[4] == 5){
-                    new_block2 = Instantiate(my, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block2 = Instantiate(my, this.transform.position, Quaternion.identity);
                     new_block2.transform.parent = this.transform;
                     new_block2.name = "my";
                 }
@@ -126,27 +126,27 @@ void Start()
             }  
             if(local[5] == 1){
                 if(local[6] == 1){
-                    new_block3 = Instantiate(sb, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block3 = Instantiate(sb, this.transform.position, Quaternion.identity);
                     new_block3.transform.parent = this.transform;
                     new_block3.name = "sb";
                 }
                 if(local[6] == 2){
-                    new_block3 = Instantiate(sg, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block3 = Instantiate(sg, this.transform.position, Quaternion.identity);
                     new_block3.transform.parent = this.transform;
                     new_block3.name = "sg";
                 }
                 if(local[6] == 3){
-                    new_block3 = Instantiate(sp, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block3 = Instantiate(sp, this.transform.position, Quaternion.identity);
                     new_block3.transform.parent = this.transform;
                     new_block3.name = "sp";
                 }
                 if(local[6] == 4){
-                    new_block3 = Instantiate(sr, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block3 = Instantiate(sr, this.transform.position, Quaternion.identity);
                     new_block3.transform.parent = this.transform;
                     new_block3.name = "sr";
                 }
                 if(local[6] == 5){
-                    new_block3 = Instantiate(sy, this.transform.position, Quaternion.Euler(new Vector3(0.0f, 0.0f, 0.0f)));
+                    new_block3 = Instantiate(sy, this.transform.position, Quaternion.identity);
                     new_block3.transform.parent = this.transform;
                     new_block3.name = "sy";
                 }

@@ -103,7 +103,7 @@ public class U9_Create : MonoBehaviour {
         {
             if (local[2] == 1)
             {
-                new_block1 = Instantiate(bb, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block1 = Instantiate(bb, transform.position, Quaternion.identity);
                 // Parenting under this cell and naming the piece with its prefab code is what lets
                 // the removal loops below find it by child name.
                 new_block1.transform.parent = transform;
@@ -111,25 +111,25 @@ public class U9_Create : MonoBehaviour {
             }
             if (local[2] == 2)
             {
-                new_block1 = Instantiate(bg, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block1 = Instantiate(bg, transform.position, Quaternion.identity);
                 new_block1.transform.parent = transform;
                 new_block1.name = "bg";
             }
             if (local[2] == 3)
             {
-                new_block1 = Instantiate(bp, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block1 = Instantiate(bp, transform.position, Quaternion.identity);
                 new_block1.transform.parent = transform;
                 new_block1.name = "bp";
             }
             if (local[2] == 4)
             {
-                new_block1 = Instantiate(br, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block1 = Instantiate(br, transform.position, Quaternion.identity);
                 new_block1.transform.parent = transform;
                 new_block1.name = "br";
             }
             if (local[2] == 5)
             {
-                new_block1 = Instantiate(by, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block1 = Instantiate(by, transform.position, Quaternion.identity);
                 new_block1.transform.parent = transform;
                 new_block1.name = "by";
             }
@@ -141,31 +141,31 @@ public class U9_Create : MonoBehaviour {
         {
             if (local[4] == 1)
             {
-                new_block2 = Instantiate(mb, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block2 = Instantiate(mb, transform.position, Quaternion.identity);
                 new_block2.transform.parent = transform;
                 new_block2.name = "mb";
             }
             if (local[4] == 2)
             {
-                new_block2 = Instantiate(mg, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block2 = Instantiate(mg, transform.position, Quaternion.identity);
                 new_block2.transform.parent = transform;
                 new_block2.name = "mg";
             }
             if (local[4] == 3)
             {
-                new_block2 = Instantiate(mp, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block2 = Instantiate(mp, transform.position, Quaternion.identity);
                 new_block2.transform.parent = transform;
                 new_block2.name = "mp";
             }
             if (local[4] == 4)
             {
-                new_block2 = Instantiate(mr, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block2 = Instantiate(mr, transform.position, Quaternion.identity);
                 new_block2.transform.parent = transform;
                 new_block2.name = "mr";
             }
             if (local[4] == 5)
             {
-                new_block2 = Instantiate(my, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block2 = Instantiate(my, transform.position, Quaternion.identity);
                 new_block2.transform.parent = transform;
                 new_block2.name = "my";
             }
@@ -177,31 +177,31 @@ public class U9_Create : MonoBehaviour {
         {
             if (local[6] == 1)
             {
-                new_block3 = Instantiate(sb, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block3 = Instantiate(sb, transform.position, Quaternion.identity);
                 new_block3.transform.parent = transform;
                 new_block3.name = "sb";
             }
             if (local[6] == 2)
             {
-                new_block3 = Instantiate(sg, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block3 = Instantiate(sg, transform.position, Quaternion.identity);
                 new_block3.transform.parent = transform;
                 new_block3.name = "sg";
             }
             if (local[6] == 3)
             {
-                new_block3 = Instantiate(sp, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block3 = Instantiate(sp, transform.position, Quaternion.identity);
                 new_block3.transform.parent = transform;
                 new_block3.name = "sp";
             }
             if (local[6] == 4)
             {
-                new_block3 = Instantiate(sr, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block3 = Instantiate(sr, transform.position, Quaternion.identity);
                 new_block3.transform.parent = transform;
                 new_block3.name = "sr";
             }
             if (local[6] == 5)
             {
-                new_block3 = Instantiate(sy, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                new_block3 = Instantiate(sy, transform.position, Quaternion.identity);
                 new_block3.transform.parent = transform;
                 new_block3.name = "sy";
             }

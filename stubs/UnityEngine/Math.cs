@@ -57,14 +57,10 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A rotation kept as its Euler angles in degrees.</summary>
+    /// <summary>A rotation: the scripts pass only the identity, which turns nothing.</summary>
     public struct Quaternion
     {
-        internal Vector3 euler;
-
         public static Quaternion identity => new Quaternion();
-
-        public static Quaternion Euler(Vector3 euler) => new Quaternion { euler = euler };
     }
 
     public struct Color

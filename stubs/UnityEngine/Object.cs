@@ -24,7 +24,7 @@ namespace UnityEngine
         {
             GameObject copy = Instantiate(original);
             copy.transform.position = position;
-            copy.transform.eulerAngles = rotation.euler;
+            copy.transform.eulerAngles = new Vector3();
             return copy;
         }
 
