@@ -37,7 +37,7 @@ public class NorlaLix_Game1 : MonoBehaviour {
     /// </summary>
     public int difficulty;
     /// <summary>
-    /// Takes +2 for each line cleared by If_destory_block2.
+    /// Takes +2 for each line cleared by If_destroy_lines.
     /// </summary>
     public int comb_score;
     public bool if_game_over;
@@ -160,7 +160,7 @@ public class NorlaLix_Game1 : MonoBehaviour {
 
         // Lines are cleared before the empty-tray check. This lets a placement that clears lines
         // be counted before the next batch is dealt.
-        If_destory_block2();
+        If_destroy_lines();
 
         // A new batch of three is dealt only when all three tray pieces have been used.
         if (p10[0]==0 && p11[0] == 0 && p12[0] == 0)
@@ -653,16 +653,16 @@ public class NorlaLix_Game1 : MonoBehaviour {
 
         // A cell holding all three sizes in one colour is emptied and scores +3. Lines are checked
         // again afterwards, because placements and self-clears can both form new lines.
-        p1 = If_destory_block1(p1);
-        p2 = If_destory_block1(p2);
-        p3 = If_destory_block1(p3);
-        p4 = If_destory_block1(p4);
-        p5 = If_destory_block1(p5);
-        p6 = If_destory_block1(p6);
-        p7 = If_destory_block1(p7);
-        p8 = If_destory_block1(p8);
-        p9 = If_destory_block1(p9);
-        If_destory_block2();
+        p1 = If_destroy_cell(p1);
+        p2 = If_destroy_cell(p2);
+        p3 = If_destroy_cell(p3);
+        p4 = If_destroy_cell(p4);
+        p5 = If_destroy_cell(p5);
+        p6 = If_destroy_cell(p6);
+        p7 = If_destroy_cell(p7);
+        p8 = If_destroy_cell(p8);
+        p9 = If_destroy_cell(p9);
+        If_destroy_lines();
 
 
         Show_panel();
@@ -1215,7 +1215,7 @@ public class NorlaLix_Game1 : MonoBehaviour {
     /// A cell clears itself only when all three sizes are present (code 7) and share one colour.
     /// The caller must assign the returned array, because a new one replaces it.
     /// </summary>
-    int[] If_destory_block1(int[] a)
+    int[] If_destroy_cell(int[] a)
     {
         if (a[0] == 7 && a[2] == a[4] && a[4] == a[6])
         {
@@ -1237,7 +1237,7 @@ public class NorlaLix_Game1 : MonoBehaviour {
     /// colours 1 to 5, so empty slots (colour 0) never match. Within one line, a later size test
     /// overwrites an earlier one, so at most one colour per line is cleared per call.
     /// </summary>
-    void If_destory_block2()
+    void If_destroy_lines()
     {
 
 

@@ -205,7 +205,7 @@ public class NorlaLix_game3 : MonoBehaviour
             { transform.position = Vector2.MoveTowards(transform.position, new Vector2(0, 25), speed_camera * Time.deltaTime); }
             if (!if_block_create)
             {
-                RandonEneny();
+                RandomEnemy();
                 if_block_create = true;
                 Invoke("BackGround", 6f);
                 difficulty += 1;
@@ -322,7 +322,7 @@ public class NorlaLix_game3 : MonoBehaviour
     /// Random.Range(int, int) leaves out the upper bound, so (1, 4) gives red, yellow or green only
     /// and (1, 6) gives all five colours. The block count goes 5, 10, 15 as difficulty rises.
     /// </summary>
-    private void RandonEneny()//随机生成箱子
+    private void RandomEnemy()//随机生成箱子
     {
         if (difficulty <= 3)
         {
